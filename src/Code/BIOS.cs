@@ -20,9 +20,9 @@ namespace iCPUApp.Code
 
             // Only the first BIOS instance is kept. If none is returned, mo stays null; string
             // properties then give "N/A", but reading BiosCharacteristics throws.
-            foreach (ManagementObject board in information)
+            foreach (ManagementObject bios in information)
             {
-                mo = board;
+                mo = bios;
                 break;
             }
 
