@@ -82,8 +82,7 @@ namespace iCPUApp.Code
             // The cast assumes the property holds a ushort array. A null value passes through the
             // cast and makes the foreach in BiosCharacteristics throw; a value of another type
             // throws here. Neither case is caught.
-            ushort[] BiosChars = (ushort[])mo["BiosCharacteristics"];
-            return BiosChars;
+            return (ushort[])mo["BiosCharacteristics"];
         }
 
         /// <summary>
@@ -96,16 +95,14 @@ namespace iCPUApp.Code
 
                 var Characteristics = new List<String>();
                 
-                var BiosChars = GetBiosCharDigits();
-                
-                foreach(ushort BiosChar in BiosChars)
+                foreach(ushort BiosChar in GetBiosCharDigits())
                 {
                     // A code with no dictionary entry raises KeyNotFoundException; it is swallowed
                     // so that a single unknown code drops only that entry instead of the whole
                     // list.
                     try
                     {
-                        Characteristics.Add(BiosCharList[(int)BiosChar]);
+                        Characteristics.Add(BiosCharList[BiosChar]);
                     }
                     catch { }
                 }
